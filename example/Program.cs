@@ -44,9 +44,8 @@ void Play()
 	Input.axes["Horizontal"] = levelFrame < 30 ? 1 : 0;
 	if (levelFrame % 30 == 0 && levelFrame >= 60 && launcher.AmountOfShots > 0)
 	{
-		// The camera stands at (0, 0) and shows 60 pixels a unit.
 		Vector3 target = candles[levelFrame / 30 % candles.Length].transform.position;
-		Input.mousePosition = new Vector3(400 + 60 * target.x, 300 + 60 * target.y);
+		Input.mousePosition = Scenes.Pixel(target.x, target.y);
 		Input.PressButton("Fire1");
 	}
 	string shown = "HighscoreText \"" + Shown("HighscoreText") + "\", BulletText \"" + Shown("BulletText") + "\"";
@@ -96,6 +95,9 @@ public static class Scenes
 		prefab.AddComponent<CircleCollider2D>().radius = radius;
 		return prefab.AddComponent<T>();
 	}
+
+	// Where level 1's camera shows a point: it stands at (0, 0) and shows 60 pixels a unit.
+	public static Vector3 Pixel(float x, float y) => new Vector3(400 + 60 * x, 300 + 60 * y);
 
 	// Sets a private [SerializeField] field, as the scene file does.
 	static void Serialize(object script, string field, object value) =>

@@ -13,7 +13,7 @@ public class JobTests
 		Application.LoadLevel(0);
 		Input.keysHeld.Clear();
 		Input.axes.Clear();
-		Input.mousePosition = Pixel(0, 5);
+		Input.mousePosition = Scenes.Pixel(0, 5);
 	}
 
 	static void Run(int frames, float deltaTime = 1 / 60f)
@@ -23,9 +23,6 @@ public class JobTests
 			Engine.RunFrame(deltaTime);
 		}
 	}
-
-	// Where level 1's camera shows a point: it stands at (0, 0) and shows 60 pixels a unit.
-	static Vector3 Pixel(float x, float y) => new Vector3(400 + 60 * x, 300 + 60 * y);
 
 	static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
@@ -93,7 +90,7 @@ public class JobTests
 		launcher.transform.position = new Vector3(0, 2);
 		Run(1, 0.5f);
 		AssertAt(0, -4, launcher);
-		Input.mousePosition = Pixel(3, -1);
+		Input.mousePosition = Scenes.Pixel(3, -1);
 		Run(1, 0.5f);
 		Vector3 aim = launcher.transform.rotation * new Vector3(1, 0);
 		Assert.Equal(0.7071, aim.x, 3);
@@ -140,10 +137,10 @@ public class JobTests
 	public void FireballHeadsWhereTheMouseWasAtSpawnAndGoesOnceOutOfView()
 	{
 		Scenes.Level1();
-		Input.mousePosition = Pixel(-3, 0);
+		Input.mousePosition = Scenes.Pixel(-3, 0);
 		Shoot(2);
 		GameObject fireball = Tagged("Fireball")[0];
-		Input.mousePosition = Pixel(5, -4);
+		Input.mousePosition = Scenes.Pixel(5, -4);
 		Run(1);
 		// 0.2 a frame for two frames, toward (-3, 0) from (0, -4).
 		AssertAt(-0.24f, -3.68f, fireball);
@@ -214,7 +211,7 @@ public class JobTests
 		candle.CandleSpawner = spawner;
 		candle.NumberOfHits = 2;
 		var score = Find<ScoreManager>("Canvas");
-		Input.mousePosition = Pixel(0, 0);
+		Input.mousePosition = Scenes.Pixel(0, 0);
 		Shoot();
 		Assert.Equal(0, score.Score);
 		Assert.NotSame(candle.LightenUp, candle.GetComponent<SpriteRenderer>().sprite);
@@ -246,7 +243,7 @@ public class JobTests
 	{
 		Scenes.Level1();
 		Launcher().AmountOfShots = 1;
-		Input.mousePosition = Pixel(-6, -4);
+		Input.mousePosition = Scenes.Pixel(-6, -4);
 		Run(1);
 		GameObject panel = GameObject.Find("Canvas").transform.FindChild("Panel").gameObject;
 		Input.PressButton("Fire1");
