@@ -45,9 +45,8 @@ public class CandleSpawner : MonoBehaviour
                 GameObject newCandle = Instantiate(Candles[Random.Range(0, Candles.Length)]);
                 newCandle.transform.position = MidPoint;
                 newCandle.transform.Translate(0, Radius, 0);
-                // Integer division: 7 candles give 360/7 = 51 degrees apart, so the spacing is
-                // uneven and the gap is left after the last one.
-                newCandle.transform.RotateAround(MidPoint, Vector3.forward, (360 / AmountCandles) * i);
+                // Float division: 7 candles stand 360/7 = 51.4 degrees apart, evenly round the circle.
+                newCandle.transform.RotateAround(MidPoint, Vector3.forward, (360f / AmountCandles) * i);
                 newCandle.GetComponent<CandleBehaviour>().CandleSpawner = gameObject.GetComponent<CandleSpawner>();
             }
         }
@@ -61,12 +60,13 @@ public class CandleSpawner : MonoBehaviour
             if (!Loop)
             {
                 // An open path has one segment fewer than it has waypoints; e.g. 12 candles over 4
-                // waypoints gives 12/3 = 4 per segment. Fewer than two waypoints divides by zero.
-                candleamount = AmountCandles / (Waypoints.Length - 1);
+                // waypoints gives 12/3 = 4 per segment, rounded up so no candle runs past the last
+                // waypoint, where one may stand. Fewer than two waypoints divides by zero.
+                candleamount = Mathf.Max(1, (AmountCandles + Waypoints.Length - 3) / (Waypoints.Length - 1));
             }
             else
             {
-                candleamount = AmountCandles / Waypoints.Length;
+                candleamount = (AmountCandles + Waypoints.Length - 1) / Waypoints.Length;
             }
             for (int y = 0; y < AmountCandles; y++)
             {

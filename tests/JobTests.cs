@@ -199,6 +199,12 @@ public class JobTests
 		GameObject candle = Waypoints(true, 3, new Vector2(0, 0), new Vector2(2, 0), new Vector2(2, 2))[2];
 		Run(2, 0.5f);
 		AssertAt(2 - 0.7071f, 3 - 0.7071f, candle);
+
+		// Fewer candles than segments, or a remainder, still stay on the path.
+		Application.LoadLevel(0);
+		AssertAt(2, 1, Waypoints(true, 2, new Vector2(0, 0), new Vector2(2, 0), new Vector2(2, 2))[1]);
+		Application.LoadLevel(0);
+		AssertAt(2, 3, Waypoints(false, 5, new Vector2(0, 0), new Vector2(2, 0), new Vector2(2, 2), new Vector2(0, 2))[4]);
 	}
 
 	[Fact]

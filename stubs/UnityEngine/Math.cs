@@ -108,6 +108,7 @@ namespace UnityEngine
 
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 		public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
+		public static int Max(int a, int b) => Math.Max(a, b);
 	}
 
 	public static class Random
