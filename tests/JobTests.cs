@@ -167,6 +167,7 @@ public class JobTests
 
 	static GameObject[] Waypoints(bool loop, int amountCandles, params Vector2[] waypoints)
 	{
+		Application.LoadLevel(0);
 		Scenes.Level1();
 		var spawner = Find<CandleSpawner>("CandleSpawner");
 		spawner.Mode = CandleSpawner.SpawnMode.Waypoint;
@@ -195,15 +196,12 @@ public class JobTests
 		Run(4, 0.5f);
 		AssertAt(1, 1, candles[2]);
 
-		Application.LoadLevel(0);
 		GameObject candle = Waypoints(true, 3, new Vector2(0, 0), new Vector2(2, 0), new Vector2(2, 2))[2];
 		Run(2, 0.5f);
 		AssertAt(2 - 0.7071f, 3 - 0.7071f, candle);
 
 		// Fewer candles than segments, or a remainder, still stay on the path.
-		Application.LoadLevel(0);
 		AssertAt(2, 1, Waypoints(true, 2, new Vector2(0, 0), new Vector2(2, 0), new Vector2(2, 2))[1]);
-		Application.LoadLevel(0);
 		AssertAt(2, 3, Waypoints(false, 5, new Vector2(0, 0), new Vector2(2, 0), new Vector2(2, 2), new Vector2(0, 2))[4]);
 	}
 
