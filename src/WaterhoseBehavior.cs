@@ -32,8 +32,8 @@ public class WaterhoseBehavior : MonoBehaviour {
 			if (_spawnTimer > SpawnRate)
 			{
 				_spawnTimer = 0;
-				GameObject thisWD = Instantiate(_waterdroplets, transform.position, transform.rotation) as GameObject;
-				thisWD.GetComponent<WaterdropletBehavior>().Spawner = gameObject.GetComponent<WaterhoseBehavior>();
+				GameObject droplet = Instantiate(_waterdroplets, transform.position, transform.rotation);
+				droplet.GetComponent<WaterdropletBehavior>().Spawner = gameObject.GetComponent<WaterhoseBehavior>();
 			}
 		}
 	}
