@@ -54,19 +54,19 @@ public class CandleSpawner : MonoBehaviour
         if (Mode == SpawnMode.Waypoint)
         {
             int i = 0;
-            int candleamount;
-            int wayPointIndex = 0;
+            int candlesPerSegment;
+            int segmentStep = 0;
             float LengthLine = 0;
             if (!Loop)
             {
                 // An open path has one segment fewer than it has waypoints; e.g. 12 candles over 4
                 // waypoints gives 12/3 = 4 per segment, rounded up so no candle runs past the last
                 // waypoint, where one may stand. Fewer than two waypoints divides by zero.
-                candleamount = Mathf.Max(1, (AmountCandles + Waypoints.Length - 3) / (Waypoints.Length - 1));
+                candlesPerSegment = Mathf.Max(1, (AmountCandles + Waypoints.Length - 3) / (Waypoints.Length - 1));
             }
             else
             {
-                candleamount = (AmountCandles + Waypoints.Length - 1) / Waypoints.Length;
+                candlesPerSegment = (AmountCandles + Waypoints.Length - 1) / Waypoints.Length;
             }
             for (int y = 0; y < AmountCandles; y++)
             {
@@ -77,25 +77,25 @@ public class CandleSpawner : MonoBehaviour
                 if (Loop && i == Waypoints.Length - 1)
                 {
                     LengthLine = Vector2.Distance(Waypoints[i], Waypoints[0]);
-                    // Candle offset along the segment is (length / candleamount) * wayPointIndex,
-                    // e.g. length 8, 4 candles, index 2 puts it 4 units along.
-                    newCandle.transform.position = Vector2.MoveTowards(newCandle.transform.position, Waypoints[0], (LengthLine / candleamount) * wayPointIndex);
+                    // Candle offset along the segment is (length / candlesPerSegment) * segmentStep,
+                    // e.g. length 8, 4 candles, step 2 puts it 4 units along.
+                    newCandle.transform.position = Vector2.MoveTowards(newCandle.transform.position, Waypoints[0], (LengthLine / candlesPerSegment) * segmentStep);
                     newCandle.GetComponent<CandleBehaviour>().ActiveWayPoint = 0;
                 }
                 else
                 {
                     LengthLine = Vector2.Distance(Waypoints[i], Waypoints[i + 1]);
-                    newCandle.transform.position = Vector2.MoveTowards(newCandle.transform.position, Waypoints[i + 1], (LengthLine / candleamount) * wayPointIndex);
+                    newCandle.transform.position = Vector2.MoveTowards(newCandle.transform.position, Waypoints[i + 1], (LengthLine / candlesPerSegment) * segmentStep);
                     newCandle.GetComponent<CandleBehaviour>().ActiveWayPoint = i + 1;
                 }
-                // After candleamount steps the spawner moves on to the next segment and restarts
+                // After candlesPerSegment steps the spawner moves on to the next segment and restarts
                 // the offset.
-                if (wayPointIndex != 0 && wayPointIndex % candleamount == 0)
+                if (segmentStep != 0 && segmentStep % candlesPerSegment == 0)
                 {
-                    wayPointIndex = 0;
+                    segmentStep = 0;
                     i++;
                 }
-                wayPointIndex++;
+                segmentStep++;
                 newCandle.GetComponent<CandleBehaviour>().CandleSpawner = gameObject.GetComponent<CandleSpawner>();
             }
         }
