@@ -23,7 +23,7 @@ public class WaterdropletBehavior : MonoBehaviour
         {
             Destroy(gameObject);
         }
-        // Keeps the drop at z = -1, presumably so it draws in front of other sprites.
+        // Keeps the drop at z = -1, so it draws in front of other sprites.
         transform.position = new Vector3(transform.position.x, transform.position.y, -1);
     }
     //destroy if touching fireball

@@ -5,7 +5,7 @@ using Xunit;
 // The engine's scene is one for the whole process.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The jobs of shared/jobs.md, each scene built as the start builds it and run through the stand-in's frames.
+// The game's jobs, each scene built as the start builds it and run through the stand-in's frames.
 public class JobTests
 {
 	public JobTests()
